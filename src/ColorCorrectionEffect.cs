@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[AddComponentMenu("Image Effects/Color Correction (Ramp)")]
+public class ColorCorrectionEffect : ImageEffectBase
+{
+    public Texture textureRamp;
+
+
+    void OnRenderImage(RenderTexture source, RenderTexture destination)
+    {
+        // The ramp is set every frame, so a texture swapped in the inspector takes effect at once.
+        material.SetTexture("_RampTex", textureRamp);
+        Graphics.Blit(source, destination, material);
+    }   
+}
