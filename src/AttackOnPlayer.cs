@@ -44,7 +44,7 @@ public class AttackOnPlayer : MonoBehaviour {
 
 			showKillScreenEffect = true;
 			gunHanddler.HideAllGuns();
-			attack = true;
+			Global.attackOnPlayer = true;
 			
 		}
 	}

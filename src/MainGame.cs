@@ -153,7 +153,7 @@ public class MainGame : MonoBehaviour
             }
 
         }
-        else if (Global.isleveleClear) {
+        else if (Global.isSucess) {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),bg);
             GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f)), buttonCleared);
 
@@ -171,7 +171,7 @@ public class MainGame : MonoBehaviour
                 // Stops checkDeath from setting success again once the player has moved on from
                 // this screen.
                 isTrue = true;
-				Global.isleveleClear = false;
+				Global.isSucess = false;
 				Global.playerHealth = 100;
 			}
 			if ((GUI.Button(new Rect(Screen.width * 0.65f, Screen.height * 0.45f, Screen.width * 0.12f, Screen.height * 0.15f), string.Empty, skin.customStyles[2])))
@@ -227,7 +227,7 @@ public class MainGame : MonoBehaviour
             }
             else
             {
-                GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.6f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles[10]);
+                GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.6f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles[9]);
                 GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.6f, Screen.width * 0.15f, Screen.height * 0.2f), string.Empty, skin.customStyles[11]);
             }
             if (Global.gun4)
@@ -282,6 +282,11 @@ public class MainGame : MonoBehaviour
                     gunHanddler.showGuns();
                     inputControler.enabled = true;
                 }
+        }
+        if (Input.GetKeyDown(KeyCode.G))
+        {
+            Global.selectGuns = true;
+            inputControler.enabled = false;
         }
         checkDeath();
     }
