@@ -12,7 +12,11 @@ public static class Game
     {
         if (args.Length > 0) PlayerPrefs.SetInt("selectedLevel", int.Parse(args[0]));
         Start();
-        for (string line; !Engine.quit && (line = Console.ReadLine()) != null; Report()) Command(line);
+        for (var line = ""; line != null && !Engine.quit; line = Console.ReadLine())
+        {
+            Command(line);
+            Report();
+        }
     }
 
     /// <summary>Registers the two scenes, loads the menu and runs its first frame.</summary>
@@ -23,7 +27,6 @@ public static class Game
         Engine.Load(0);
         Engine.log.Clear();
         Engine.Frame();
-        Report();
     }
 
     /// <summary>key NAME, click X Y, wait SECONDS, list or destroy NAME.</summary>
