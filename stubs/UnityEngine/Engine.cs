@@ -134,6 +134,7 @@ namespace UnityEngine
         static readonly Dictionary<int, Action> scenes = new();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new();
         static int frames;
+        static readonly RenderTexture cameraImage = new() { name = "camera" };
 
         public static void Log(string line) => log.Add(line);
         public static void AddScene(int buildIndex, Action build) => scenes[buildIndex] = build;
@@ -192,7 +193,7 @@ namespace UnityEngine
             touching = now;
             drawn.Clear();
             foreach (var b in Behaviours().Where(b => b.enabled)) Send(b, "OnGUI");
-            foreach (var b in Behaviours().Where(b => b.enabled)) Send(b, "OnRenderImage", new RenderTexture { name = "camera" }, null);
+            foreach (var b in Behaviours().Where(b => b.enabled)) Send(b, "OnRenderImage", cameraImage, null);
             foreach (var o in destroys)
             {
                 o.destroyed = true;
