@@ -199,7 +199,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
-            foreach (var c in Engine.Active().SelectMany(g => g.components.OfType<Collider>()))
+            foreach (var c in Engine.Colliders())
             {
                 var distance = c.Entered(origin, direction);
                 if (distance >= 0 && distance <= maxDistance)

@@ -159,6 +159,7 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<GameObject> Active() => objects.Where(g => g.activeSelf);
+        internal static List<Collider> Colliders() => Active().SelectMany(g => g.components.OfType<Collider>()).ToList();
         static List<MonoBehaviour> Behaviours() => Active().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 
         static void Send(Component c, string message, params object[] args)
@@ -184,7 +185,7 @@ namespace UnityEngine
                     i.due += i.rate;
                     Send(i.target, i.method);
                 }
-            var colliders = Active().SelectMany(g => g.components.OfType<Collider>()).ToList();
+            var colliders = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             foreach (var a in colliders)
                 foreach (var b in colliders)
