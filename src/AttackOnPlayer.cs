@@ -40,7 +40,7 @@ public class AttackOnPlayer : MonoBehaviour {
 		{
 			patrolBehavior.enabled = false;
 			transform.forward = (other.transform.position - transform.position);
-			animation.CrossFade(attackAnimation[UnityEngine.Random.Range(0, attackAnimation.GetLength(0) -1)].name, 0.2f, PlayMode.StopAll);
+			animation.CrossFade(attackAnimation[UnityEngine.Random.Range(0, attackAnimation.GetLength(0))].name, 0.2f, PlayMode.StopAll);
 
 			showKillScreenEffect = true;
 			gunHanddler.HideAllGuns();

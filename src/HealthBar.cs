@@ -79,10 +79,10 @@ public class HealthBar : MonoBehaviour {
 			if (audio.volume < 1) {
 				audio.volume = 1;
 				EnergyLowsound.GetComponent<AudioSource>().Play();
+				CancelInvoke ("playEnergySound");
 			}
 			
 		}
 		
-		CancelInvoke ("playEnergySound");
 	}
 }

@@ -200,7 +200,7 @@ public class MainGame : MonoBehaviour
             }
             if (Global.gun2)
             {
-                if ((GUI.Button(new Rect(Screen.width * 0.5f, Screen.height * 0.35f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles[8])) || (Input.GetKeyDown(KeyCode.F1)))
+                if ((GUI.Button(new Rect(Screen.width * 0.5f, Screen.height * 0.35f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles[8])) || (Input.GetKeyDown(KeyCode.F4)))
                 {
                     gunHanddle.SwitchGun(1);
                     Global.selectGuns = false;

@@ -11,6 +11,7 @@ public class StopAllAnimation : MonoBehaviour
     private Vector3 _dir;
     private float turnSpeed = 5;
     private float speed = 100;
+    private AnimationClip attackClip;
     // Use this for initialization
     void Start()
     {
@@ -32,8 +33,10 @@ public class StopAllAnimation : MonoBehaviour
                  _dir.Normalize();
                  transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(_dir), turnSpeed * Time.deltaTime);
              }
-             // The attackAnimation array must hold at least one clip.
-             animation.CrossFade(attackAnimation[UnityEngine.Random.Range(0, attackAnimation.GetLength(0) - 1)].name, 0.2f, PlayMode.StopAll);
+             // The attackAnimation array must hold at least one clip. The clip is picked once.
+             if (attackClip == null)
+                 attackClip = attackAnimation[UnityEngine.Random.Range(0, attackAnimation.GetLength(0))];
+             animation.CrossFade(attackClip.name, 0.2f, PlayMode.StopAll);
              if (!Global.perachute)
              {
                  // Patrol stops only once the parachute flag is off.

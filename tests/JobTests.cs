@@ -185,7 +185,7 @@ public class JobTests
         var enemy = Find("Enemy(Clone)");
         Assert.True(Global.attackOnPlayer && Drawn("texture kill-screen-effect"));
         Assert.False(enemy.GetComponent<PatrolBehavior>().enabled);
-        Assert.Equal("attack", enemy.GetComponent<Animation>().playing);
+        Assert.Contains(enemy.GetComponent<Animation>().playing, new[] { "attack", "attack2" });
         Assert.Equal("", ActiveGuns());
     }
 
@@ -196,7 +196,7 @@ public class JobTests
         Attack();
         Do("wait 3");
         Assert.NotNull(Find("Enemy2Fire"));
-        Assert.Equal("attack", Find("Enemy2").GetComponent<Animation>().playing);
+        Assert.StartsWith("attack", Find("Enemy2").GetComponent<Animation>().playing);
         Assert.False(Find("Enemy2").GetComponent<PatrolBehavior>().enabled);
         Assert.True(Logged("BombSound sound plays") && Logged("Gunfire sound plays"));
         Assert.Contains(Engine.objects, g => g.name == "Blast(Clone)" && g.transform.position.z <= 10);
@@ -213,6 +213,12 @@ public class JobTests
         Attack();
         Do("wait 4");
         Assert.Equal(12, Enumerable.Range(1, 12).Count(i => Find("Parachutist" + i)));
+        // Each attacker keeps the clip it picked, and any of the clips can be picked.
+        string Clips() => string.Join(",", Engine.objects.Where(g => g.GetComponent<StopAllAnimation>() != null).Select(g => g.GetComponent<Animation>().playing));
+        var clips = Clips();
+        Do("wait 0.02");
+        Assert.Equal(clips, Clips());
+        Assert.Contains("attack2", clips);
         Do("wait 3");
         Assert.Null(Find("Parachute1"));
     }

@@ -22,7 +22,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 
-    public enum KeyCode { A, G, N, Z, Escape, F1, F2, F3 }
+    public enum KeyCode { A, G, N, Z, Escape, F1, F2, F3, F4 }
 
     public static class Input
     {
