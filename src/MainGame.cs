@@ -89,7 +89,7 @@ public class MainGame : MonoBehaviour
             gunHanddler.HideAllGuns();
 
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),bg);
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f)), buttonPause);
+            GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f), buttonPause);
 
             if ((GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.45f, Screen.width * 0.12f, Screen.height * 0.15f), string.Empty, skin.customStyles[5])))
             {
@@ -121,7 +121,7 @@ public class MainGame : MonoBehaviour
         {
             print("game over !!!!!!");
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), bg);
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f)), gameOverBg);
+            GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f), gameOverBg);
 
             if ((GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.45f, Screen.width * 0.12f, Screen.height * 0.15f), string.Empty, skin.customStyles[5])))
             {
@@ -155,7 +155,7 @@ public class MainGame : MonoBehaviour
         }
         else if (Global.isSucess) {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),bg);
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f)), buttonCleared);
+            GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.7f), buttonCleared);
 
 			// The A key restarts here and the N key goes to the next level.
 			if ((GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.45f, Screen.width * 0.12f, Screen.height * 0.15f), string.Empty, skin.customStyles[1]))||(Input.GetKeyDown(KeyCode.A)))
@@ -188,7 +188,7 @@ public class MainGame : MonoBehaviour
         if (Global.selectGuns)
         {
             gunHanddler.HideAllGuns();
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.2f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.7f)), gunsbg);
+            GUI.DrawTexture(new Rect(Screen.width * 0.2f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.7f), gunsbg);
             // The F1 key also picks the first gun.
             if ((GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.35f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles[7]))||(Input.GetKeyDown(KeyCode.F1)))
             {

@@ -51,7 +51,6 @@ namespace UnityEngine
         public float x, y, width, height;
 
         public Rect(float x, float y, float width, float height) => (this.x, this.y, this.width, this.height) = (x, y, width, height);
-        public Rect(Rect source) : this(source.x, source.y, source.width, source.height) { }
 
         public bool Contains(Vector3 point) => point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
         public override string ToString() => $"({x:0.#}, {y:0.#}, {width:0.#}, {height:0.#})";
