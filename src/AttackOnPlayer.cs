@@ -8,7 +8,6 @@ public class AttackOnPlayer : MonoBehaviour {
 	public AnimationClip[] attackAnimation;
 	static Texture killScreenEffect = null;
 	private GunHanddle gunHanddler;
-	private AttackOnPlayer scriptAttackOnPlayer;
 	private bool showKillScreenEffect = false;
 	public static bool attack = false;
 
@@ -26,8 +25,6 @@ public class AttackOnPlayer : MonoBehaviour {
 
 	void Start()
 	{
-		scriptAttackOnPlayer = this;
-		
 		killScreenEffect = Resources.Load("kill-screen-effect") as Texture;
 		gunHanddler = GameObject.Find("Player").GetComponent<GunHanddle>();
 		

@@ -69,7 +69,7 @@ public class HealthBar : MonoBehaviour {
 		{
 			maxHealth = 1;
 		}
-		Global.playerHealth = Screen.width / 2 * (curHealth / (float)maxHealth);
+		Global.playerHealth = Screen.width / 2 * (curHealth / maxHealth);
 	}
 	
 	void playEnergySound() {

@@ -5,12 +5,10 @@ public class RemoveParachot : MonoBehaviour
 
     public GameObject parachot;
 
-    private RemoveParachot removeParachot;
     float distToGround;
     // Use this for initialization
     void Start()
     {
-        removeParachot = this;
 
     }
 
@@ -23,7 +21,7 @@ public class RemoveParachot : MonoBehaviour
         {
             Destroy(parachot);
             // Removing this component stops the raycast after landing.
-            Destroy(removeParachot);
+            Destroy(this);
         }
     }
     public string terrainTag = "scene";
