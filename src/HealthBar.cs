@@ -11,7 +11,7 @@ public class HealthBar : MonoBehaviour {
 	public Texture2D fgImage;
 	public GUISkin sking;
 	public float n;
-	private bool isTrue = false;
+	private bool isHealthZero = false;
 	public Texture gameOver;
 	public GameObject EnergyLowsound;
 	
@@ -47,7 +47,7 @@ public class HealthBar : MonoBehaviour {
 			curHealth = 0;
 			
 			print ("health bar Zero ");
-			isTrue = true;
+			isHealthZero = true;
 			Global.attack = true;
 			Global.ads = true;
 			

@@ -18,7 +18,7 @@ public class MainGame : MonoBehaviour
     public static bool sucess;
     public GunHanddle gunHanddle;
     public FPSInputController inputControler;
-    private bool isTrue; 
+    private bool isNextLevel; 
     public BombBlast blst;
     public Texture gunsbg;
     public float hitedTextureShowRation = 0.5f;
@@ -170,7 +170,7 @@ public class MainGame : MonoBehaviour
 				print ("next level...");
                 // Stops checkDeath from setting success again once the player has moved on from
                 // this screen.
-                isTrue = true;
+                isNextLevel = true;
 				Global.isSucess = false;
 				Global.playerHealth = 100;
 			}
@@ -257,7 +257,7 @@ public class MainGame : MonoBehaviour
         GameObject[] g = GameObject.FindGameObjectsWithTag("stag");
         if (g.Length == 0)
         {
-            if (!isTrue) {
+            if (!isNextLevel) {
                 Global.isSucess = true;
             }
             else
