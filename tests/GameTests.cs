@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The jobs, played through the example's scenes and commands on the stand-in engine.</summary>
-public class JobTests
+/// <summary>The game, played through the example's scenes and commands on the stand-in engine.</summary>
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Global.isPause = Global.perachute = Global.gun2 = Global.gun3 = Global.gun4 = Engine.quit = false;
     }
